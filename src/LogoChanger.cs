@@ -15,6 +15,8 @@ public class LogoChanger : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GameManager.current_scene = "Logo";
+		GameManager.current_platform = GameManager.GetPlatform ();
+		SaveLoad.BinaryLoad ();
 		temp_period = period;
 		renderer.material.mainTexture = logotip [count];
 	}

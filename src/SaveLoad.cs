@@ -59,15 +59,13 @@ public class SaveLoad {
 	//загрузка данных
 	public static void Load () {
 		
-		// file_name is set only by InitPath, so this check uses whatever path an earlier call
-		// left.
+		InitPath ();
 		if (File.Exists (file_name) == false) {
 			BinaryCreateNew ();		
 			Debug.Log ("...File not Exists!");
 			
 		} else {		
 			
-			InitPath ();
 			initData ();
 			
 			BinaryReader br = new BinaryReader (File.Open (file_name, FileMode.Open));
