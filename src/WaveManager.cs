@@ -52,9 +52,7 @@ public static class WaveManager {
 			GameManager.count_zombie = 0;
 		}
 			
-		// Random.Range with ints leaves out the top value, so only columns 0..6 of each row are
-		// used.
-		FormManager.setID (lvl[GameManager.current_wave, Random.Range (0, 7)]);
+		FormManager.setID (lvl[GameManager.current_wave, Random.Range (0, 8)]);
 
 		zombie_id = "Zombie" + FormManager.getID();
 		return zombie_id;
