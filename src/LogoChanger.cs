@@ -18,7 +18,7 @@ public class LogoChanger : MonoBehaviour {
 		GameManager.current_platform = GameManager.GetPlatform ();
 		SaveLoad.BinaryLoad ();
 		temp_period = period;
-		renderer.material.mainTexture = logotip [count];
+		renderer.material.mainTexture = logotip [count++];
 	}
 	
 	// Update is called once per frame
@@ -30,7 +30,7 @@ public class LogoChanger : MonoBehaviour {
 			// Deadlines grow by the first period: with period 3 the swaps come at 3, 6, 9 seconds
 			// after load.
 			period += temp_period;
-		} else if(count >= logotip.Length) {
+		} else if(count >= logotip.Length && Time.timeSinceLevelLoad > period) {
 			// count is moved back by one so the last index stays in range before the level change.
 			renderer.material.mainTexture = logotip[count -= 1];
 			Application.LoadLevel(next_level_name);

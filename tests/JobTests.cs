@@ -84,13 +84,20 @@ public class JobTests {
 		GameManager.record = 0;
 		Launch (folder);
 		var logos = new List<string> ();
+		var shown = new List<float> ();
+		float seconds = -Program.frame;
 		Until (() => {
+			seconds += Program.frame;
 			var logo = GameObject.Find ("Logo")?.renderer.material.mainTexture;
-			if (logo != null && !logos.Contains (logo.name))
+			if (logo != null && !logos.Contains (logo.name)) {
 				logos.Add (logo.name);
+				shown.Add (seconds);
+			}
 			return GameManager.current_scene == "Menu";
 		}, 8);
 		Assert.Equal (new[] { "Logo1", "Logo2" }, logos);
+		Assert.InRange (shown [1], 2.9f, 3.1f);
+		Assert.InRange (seconds, 5.9f, 6.1f);
 		Assert.False (GameManager.soundEnabled);
 		Assert.Equal ("77", GameObject.Find ("Score").GetComponent<TextMesh> ().text);
 	}
