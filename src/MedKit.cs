@@ -12,10 +12,12 @@ public class MedKit : MonoBehaviour {
 	private Vector3 start_pos;
 	private byte i = 255;
 	private float dt;
+	private int delay;
 
 	void Start () {
 
 		start_pos = transform.position;
+		delay = Random.Range (30, 45);
 	}
 
 	void init () {
@@ -80,9 +82,10 @@ public class MedKit : MonoBehaviour {
 			dt += Time.deltaTime;
 			// The drop begins only after a random 30 to 45 seconds with one life left, and not
 			// again once tapped.
-			if(!flag && dt > Random.Range(30, 45)) {
+			if(!flag && dt > delay) {
 				speed = -7.0f;
 				dt = 0.0f;
+				delay = Random.Range(30, 45);
 			}
 			transform.position += new Vector3(0, speed, 0);
 		} else if (flag && !isLeave()) {
