@@ -27,8 +27,8 @@ public class MainContainer : MonoBehaviour {
 		
 		Vector3 scale = transform.localScale;
 		
-		scale.x *= (float)screenWidth / (float)DEFAULT_WIDTH;
-		scale.y *= (float)screenHeight / (float)DEFAULT_HEIGHT;
+		scale.x *= (float)screenWidth / DEFAULT_WIDTH;
+		scale.y *= (float)screenHeight / DEFAULT_HEIGHT;
 		
 		transform.localScale = scale;
 	}

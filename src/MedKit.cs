@@ -67,13 +67,13 @@ public class MedKit : MonoBehaviour {
 	}
 	void medKitSetColor (Color32 col){
 		gameObject.renderer.material.shader = Shader.Find ("Transparent/Diffuse");
-		Color32 oldColor = (Color32)gameObject.renderer.material.GetColor("_Color");
+		Color32 oldColor = gameObject.renderer.material.GetColor("_Color");
 		oldColor.a = 0x0000;
 		oldColor.r = 0x0000;
 		oldColor.g = 0x0000;
 		oldColor.b = 0x0000;
-		gameObject.renderer.material.SetColor("_Color", (Color32)oldColor);
-		gameObject.renderer.material.SetColor("_Color", (Color32)col);
+		gameObject.renderer.material.SetColor("_Color", oldColor);
+		gameObject.renderer.material.SetColor("_Color", col);
 	}
 
 	void play () {

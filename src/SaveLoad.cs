@@ -26,7 +26,7 @@ public class SaveLoad {
 			file_name = Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData) + name;
 		} else if (GameManager.current_platform == 2) {
 			file_name += name;
-			Debug.Log ("......Path PC:" + file_name.ToString());
+			Debug.Log ("......Path PC:" + file_name);
 		} else if (GameManager.current_platform == 3) {	
 			// Drops the last five characters of the data path and its last folder, then points to
 			// the sibling Documents folder.

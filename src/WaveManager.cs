@@ -44,8 +44,6 @@ public static class WaveManager {
 
 	public static string getZombieID () {
 		
-		string zombie_id = "Zombie1";
-		
 		// The next wave's count is the limit: with 20 per wave, the move happens at the 21st kill.
 		if(GameManager.count_zombie > waves[GameManager.current_wave + 1]) {
 			GameManager.current_wave++;
@@ -54,8 +52,7 @@ public static class WaveManager {
 			
 		FormManager.setID (lvl[GameManager.current_wave, Random.Range (0, 8)]);
 
-		zombie_id = "Zombie" + FormManager.getID();
-		return zombie_id;
+		return "Zombie" + FormManager.getID();
 	}
 
 	public static float getTimeCreate () {
