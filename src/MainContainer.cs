@@ -11,8 +11,8 @@ public class MainContainer : MonoBehaviour {
 	
 	void Start () {
 
-		// -1 keeps the screen from dimming while the game runs.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming while the game runs.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		initScreen ();
 	}
 	

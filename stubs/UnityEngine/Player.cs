@@ -137,6 +137,11 @@ namespace UnityEngine {
 		public static int sleepTimeout { get; set; }
 	}
 
+	public static class SleepTimeout {
+
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>Writes to standard error, as Unity's player log.</summary>
 	public static class Debug {
 
