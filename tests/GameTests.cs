@@ -7,8 +7,8 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-/// <summary>The jobs of shared/DESIGN.md, played through the example's levels as a user plays them.</summary>
-public class JobTests {
+/// <summary>The game played through the example's levels as a user plays them.</summary>
+public class GameTests {
 
 	static string Launch (string folder = null) {
 		Console.SetError (TextWriter.Null);
